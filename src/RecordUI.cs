@@ -95,13 +95,18 @@ class RecordUI : UILogicBase
     }
 
     /// <summary>
-    /// The item's name holds its level key, so it parses back to the level id.
+    /// The item's name holds its level key, so it parses back to the level id. A locked level has
+    /// no saved entry, and a click on it does nothing.
     /// </summary>
     public void ItemClick(GameObject go) {
+        int id = Convert.ToInt32(go.name);
+        if (!Singleton<GameData>.Instance.Datas.ContainsKey(id)) {
+            return;
+        }
         if (Singleton<GameData>.Instance.sound) {
             Singleton<ComputeManager>.Instance.ClickSound();
         }
-        MainUI.Instance.Open(Convert.ToInt32(go.name));
+        MainUI.Instance.Open(id);
         
         CloseUI();
     }

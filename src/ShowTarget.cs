@@ -1,0 +1,6 @@
+using System.Collections.Generic;
+
+/// <summary>
+/// Shows a round's targets.
+/// </summary>
+public delegate void ShowTarget(List<string> targets);
