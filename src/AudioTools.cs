@@ -13,7 +13,10 @@ class AudioTools
     static Dictionary<int, AudioSource> sounds = new Dictionary<int, AudioSource>();
     static int lastHandle;
 
-    static GameObject Root
+    /// <summary>
+    /// The music source, made with its object on first use.
+    /// </summary>
+    static AudioSource Music
     {
         get
         {
@@ -23,13 +26,13 @@ class AudioTools
                 music = root.AddComponent<AudioSource>();
                 sounds.Clear();
             }
-            return root;
+            return music;
         }
     }
 
     public static int PlaySound(string name, float volume, float pitch)
     {
-        GameObject go = Root;
+        GameObject go = Music.gameObject;
         // Sources whose sound has ended are let go.
         foreach (int ended in sounds.Where(kv => !kv.Value.isPlaying).Select(kv => kv.Key).ToList())
         {
@@ -51,11 +54,11 @@ class AudioTools
 
     public static void PlayMusic(string name, float volume, bool loop)
     {
-        GameObject go = Root;
-        music.clip = Resources.Load<AudioClip>(name);
-        music.volume = volume;
-        music.loop = loop;
-        music.Play();
+        AudioSource source = Music;
+        source.clip = Resources.Load<AudioClip>(name);
+        source.volume = volume;
+        source.loop = loop;
+        source.Play();
     }
 
     public static void StopMusic()
