@@ -22,7 +22,8 @@ public static class Host
     {
         Time.deltaTime = deltaTime;
         // Behaviours made by a Start start in the same frame.
-        for (List<MonoBehaviour> fresh = Behaviours().Where(b => !b.started).ToList(); fresh.Count > 0; fresh = Behaviours().Where(b => !b.started).ToList())
+        List<MonoBehaviour> fresh;
+        while ((fresh = Behaviours().Where(b => !b.started).ToList()).Count > 0)
         {
             foreach (MonoBehaviour behaviour in fresh)
             {
