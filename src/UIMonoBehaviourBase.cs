@@ -1,8 +1,11 @@
+using System;
+using System.Reflection;
 using UnityEngine;
 
 /// <summary>
 /// The MonoBehaviour on each panel. It hands the panel to its logic on Start, after the opener has
-/// set the logic's fields, and binds the panel's buttons.
+/// set the logic's fields, and binds the panel's buttons. It runs its logic's own Update each frame
+/// while the panel is active, if the logic has one, private or not.
 /// </summary>
 public class UIMonoBehaviourBase : MonoBehaviour
 {
@@ -11,6 +14,13 @@ public class UIMonoBehaviourBase : MonoBehaviour
     void Start()
     {
         logic.Awake(this);
+    }
+
+    void Update()
+    {
+        MethodInfo update = logic.GetType().GetMethod("Update", BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic, null, Type.EmptyTypes, null);
+        if (update != null)
+            update.Invoke(logic, null);
     }
 
     /// <summary>

@@ -3,8 +3,8 @@ using Xunit;
 
 public class ComputeTests : GameTest
 {
-    // A caller starts a round, sends its operations and runs frames; each result arrives through
-    // ShowResult as "index sign result".
+    // In a started game, a caller starts a round, sends its operations and runs frames, which the open
+    // menu hands on to the engine; each result arrives through ShowResult as "index sign result".
     static List<string> Play(int target1, int target2, params string[] signs)
     {
         List<string> shown = new List<string>();
@@ -12,19 +12,19 @@ public class ComputeTests : GameTest
         ComputeManager.Instance.Start(target1, target2);
         ComputeManager.Instance.Calculate(new List<string>(signs));
         for (int frame = 0; frame < 2 * signs.Length + 3; frame++)
-        {
             Host.Frame(0.5f);
-            ComputeManager.Instance.Update();
-        }
         return shown;
     }
 
     [Fact]
     public void A_round_shows_each_value_one_per_interval_and_then_the_outcome()
     {
+        StartGame();
         Assert.Equal(new[] { "0 +1 1", "1 +1 1", "0 x2 2", "1 平方 1", "0 立方 8", "5  win" },
             Play(8, 1, "+1", "+1", "x2", "平方", "立方"));
         Assert.Equal(new[] { "0 -1 -1", "1  not" }, Play(1, 0, "-1"));
+        Click("LoginUI/btnplay");
+        Assert.Empty(Play(1, 0, "-1"));
     }
 
     [Theory]
@@ -35,6 +35,7 @@ public class ComputeTests : GameTest
     [InlineData("a zero target ends the check", 0, 5, new[] { "+1", "+1" }, "0 +1 1|1 +1 1|2  win")]
     public void Operation_rules(string rule, int target1, int target2, string[] signs, string expected)
     {
+        StartGame();
         Assert.True(expected == string.Join("|", Play(target1, target2, signs)), rule);
     }
 }
