@@ -10,17 +10,18 @@ using UnityEngine;
 public class UIMonoBehaviourBase : MonoBehaviour
 {
     public UILogicBase logic;
+    MethodInfo logicUpdate;
 
     void Start()
     {
+        logicUpdate = logic.GetType().GetMethod("Update", BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic, null, Type.EmptyTypes, null);
         logic.Awake(this);
     }
 
     void Update()
     {
-        MethodInfo update = logic.GetType().GetMethod("Update", BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic, null, Type.EmptyTypes, null);
-        if (update != null)
-            update.Invoke(logic, null);
+        if (logicUpdate != null)
+            logicUpdate.Invoke(logic, null);
     }
 
     /// <summary>
