@@ -186,6 +186,7 @@ class MainUI : UILogicBase
         // Level 1 has no previous level and level 40 has no next, so those buttons are hidden.
         if (id == 1) {
             transform.Find("btnBack").gameObject.SetActive(false);
+            transform.Find("btnGo").gameObject.SetActive(true);
         }
         else if (id == 40) {
             transform.Find("btnGo").gameObject.SetActive(false);

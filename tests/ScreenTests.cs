@@ -160,11 +160,12 @@ public class ScreenTests : GameTest
     [Fact]
     public void Back_Go_and_Menu_change_the_level_screen()
     {
-        Save("True", "1 2", "2 2", "3 1");
+        Save("True", "1 2", "2 1");
         PlayLevel(2);
         Click("MainUI/btnBack");
         Assert.Equal("1", Widget<UILabel>("MainUI/head/value").text);
         Assert.False(Shown("MainUI/btnBack"));
+        Assert.True(Shown("MainUI/btnGo"));
 
         int before = Ads;
         Click("MainUI/btnGo");
