@@ -639,7 +639,6 @@ class PlayManager : Singleton<PlayManager>
         point = new LightLine();
         
         int index = UnityEngine.Random.Range(0, 8);
-        index = 6;
         Debug.LogError("sun index=" + index);
         point.Y = prun[index, 0];
         point.X = prun[index, 1];

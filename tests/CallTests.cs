@@ -127,27 +127,38 @@ public class CallTests : GameTest
     }
 
     [Fact]
-    public void BuildMap_draws_a_random_beam_within_its_bounds_on_a_level_without_data()
+    public void BuildMap_draws_a_random_beam_from_a_random_source_within_its_bounds_on_a_level_without_data()
     {
         Save("True", "50 1");
         MainUI.Instance.Open(50);
         Host.Frame(FrameTime);
         Assert.Equal(0, Children("MainUI/info/lines"));
 
-        Singleton<PlayManager>.Instance.BuildMap();
-        Transform lines = Host.Find("MainUI/info/lines").transform;
-        Assert.True(lines.childCount >= 2);
-        for (int i = 0; i < lines.childCount; i++)
+        var sources = new[] { (0, 11, 45f), (1, 12, 45f), (8, 11, 135f), (7, 12, 135f), (7, 0, 225f), (8, 1, 225f), (1, 0, 315f), (0, 1, 315f) };
+        var seen = new System.Collections.Generic.HashSet<(int, int, float)>();
+        for (int round = 0; round < 40; round++)
         {
-            Vector3 start = lines.GetChild(i).localPosition;
-            int x = (int)(start.x + 260) / 65;
-            int y = (int)(390 - start.y) / 65;
-            if (i == 0)
-                Assert.Equal((1, 0, 315f), (x, y, lines.GetChild(i).localRotation.eulerAngles.z));
-            else
-                Assert.True(x >= 2 && x <= 7 && y >= 2 && y <= 11, x + "," + y);
+            Singleton<PlayManager>.Instance.ClearLight();
+            Singleton<PlayManager>.Instance.BuildMap();
+            Transform lines = Host.Find("MainUI/info/lines").transform;
+            Assert.True(lines.childCount >= 2);
+            for (int i = 0; i < lines.childCount; i++)
+            {
+                Vector3 start = lines.GetChild(i).localPosition;
+                int x = (int)(start.x + 260) / 65;
+                int y = (int)(390 - start.y) / 65;
+                var segment = (x, y, lines.GetChild(i).localRotation.eulerAngles.z);
+                if (i == 0)
+                {
+                    Assert.Contains(segment, sources);
+                    seen.Add(segment);
+                }
+                else
+                    Assert.True(x >= 2 && x <= 7 && y >= 2 && y <= 11, x + "," + y);
+            }
+            Assert.Equal(1838, lines.GetChild(lines.childCount - 1).GetComponent<UISprite>().width);
         }
-        Assert.Equal(1838, lines.GetChild(lines.childCount - 1).GetComponent<UISprite>().width);
+        Assert.True(seen.Count > 1);
     }
 
     [Fact]
