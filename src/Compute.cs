@@ -213,12 +213,17 @@ internal class Compute
         long tlong = values[i];
         long tint = 0;
         // The square of any int fits in a long; multiplying again is skipped once it reaches
-        // int.MaxValue so the long cannot overflow, and cnInt32 clamps instead. For example 2000
-        // cubed is 8,000,000,000, which clamps to int.MaxValue.
+        // int.MaxValue so the long cannot overflow, a negative value keeps its sign, and cnInt32
+        // clamps instead. For example 2000 cubed is 8,000,000,000, which clamps to int.MaxValue,
+        // and -50000 cubed clamps to int.MinValue.
         tint = tlong * tlong;
         if (tint < int.MaxValue)
         {
             tint *= tlong;
+        }
+        else if (tlong < 0)
+        {
+            tint = -tint;
         }
         this.values[i] = cnInt32(tint);
     }
