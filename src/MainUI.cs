@@ -201,10 +201,15 @@ class MainUI : UILogicBase
             transform.Find("btnGo").gameObject.SetActive(false);
         }
 
-        ItemDragContainer container = transform.Find("info/rects").gameObject.AddComponent<ItemDragContainer>();
+        // The board keeps one container across level changes, emptied of the old level's cells.
+        ItemDragContainer container = transform.Find("info/rects").gameObject.GetComponent<ItemDragContainer>();
+        if (container == null) {
+            container = transform.Find("info/rects").gameObject.AddComponent<ItemDragContainer>();
+        }
         if(container==null){
 			return ;
 		}
+        container.cells.Clear();
 
         float startX = -200;
         float startY = 330;
